@@ -11,6 +11,6 @@ public class StartupCommand : Command
     /// </summary>
     public override void Execute(XEvent e)
     {
-        
+        HttpManager.GetInstance().GetServerTime(TimeHelper.SetTime);
     }
 }

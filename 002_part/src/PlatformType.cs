@@ -1,0 +1,7 @@
+using UnityEngine;
+
+// The device family AndroidIosCtl lays out for.
+public enum PlatformType {
+	Android,
+	IOS
+}

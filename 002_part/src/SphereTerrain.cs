@@ -1,0 +1,22 @@
+using UnityEngine;
+
+// Stands in for the missing rolling world: Reset puts the terrain back where the scene placed it.
+public class SphereTerrain : MonoBehaviour
+{
+	static public SphereTerrain instance;
+	Vector3 startPos;
+	Vector3 startScale;
+
+	void Awake()
+	{
+		instance = this;
+		startPos = transform.position;
+		startScale = transform.localScale;
+	}
+
+	public virtual void Reset()
+	{
+		transform.position = startPos;
+		transform.localScale = startScale;
+	}
+}

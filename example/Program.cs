@@ -1,0 +1,38 @@
+// The start: Unity is the host that loads the scene and calls the components; this program does the host's
+// part. It runs the scene as an Android device, 60 frames per second of virtual time, driven by commands read
+// one a line from standard input (see README.md). PlayerPrefs are kept in a file between starts.
+using System;
+using System.Globalization;
+using UnityEngine;
+
+public static class Program
+{
+	public static void Main(string[] args)
+	{
+		PlayerPrefs.FilePath = args.Length > 0 ? args[0] : "xrunner.prefs";
+		Scene.Build();
+		EngineHost.Frame();
+		for (string line = Console.ReadLine(); line != null; line = Console.ReadLine())
+		{
+			string[] word = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
+			if (word.Length == 0) continue;
+			switch (word[0])
+			{
+				case "wait": EngineHost.Run(float.Parse(word[1], CultureInfo.InvariantCulture)); break;
+				case "key": EngineHost.KeyDown(Enum.Parse<KeyCode>(word[1], true)); EngineHost.Frame(); break;
+				case "touch":
+					EngineHost.Touch(float.Parse(word[1], CultureInfo.InvariantCulture), float.Parse(word[2], CultureInfo.InvariantCulture));
+					EngineHost.Frame();
+					break;
+				case "call":
+					if (!EngineHost.Call(word[1], word[2], word[3..])) Console.WriteLine("no object " + word[1]);
+					EngineHost.Frame();
+					break;
+				case "screen": Console.Write(Scene.Screen()); break;
+				case "quit": PlayerPrefs.Save(); return;
+				default: Console.WriteLine("commands: wait SECONDS, key NAME, touch X Y, call OBJECT METHOD [ARG...], screen, quit"); break;
+			}
+		}
+		PlayerPrefs.Save();
+	}
+}
