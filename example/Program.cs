@@ -11,7 +11,8 @@ public static class Program
 	{
 		PlayerPrefs.FilePath = args.Length > 0 ? args[0] : "xrunner.prefs";
 		Scene.Build();
-		EngineHost.Frame();
+		// The launch: half a second for the menu to slide in and the server time to arrive.
+		EngineHost.Run(0.5f);
 		for (string line = Console.ReadLine(); line != null; line = Console.ReadLine())
 		{
 			string[] word = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);

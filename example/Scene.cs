@@ -228,8 +228,8 @@ public static class Scene
 		dialog.reviveDesc = Obj(ui + "Dialog/ReviveDesc");
 		InitInvisObj invis = uiCtl.mInitInvis = uiCtlObj.AddComponent<InitInvisObj>();
 		invis.mInitCoverInvisObj = new[] { uiCtl.UIPause, uiCtl.UIGameIfo, uiCtl.mBlackBg, uiCtl.mTouchCollide, dialog.gameObject,
-			help.mHelpObj, highscore.HighscoreObj, Obj(ui + "AboutDialog"), Obj(ui + "Discount"), Obj(ui + "UIFb") };
-		invis.mInitGameStartInvisObj = new[] { Obj(pause + "Anchor-pauseBd"), Obj(ifo + "Ifo1/CrystalEndScore"),
+			help.mHelpObj, highscore.HighscoreObj, Obj(ui + "AboutDialog"), Obj(ui + "Discount"), Obj(ui + "UIFb"), Obj(ui + "Submit") };
+		invis.mInitGameStartInvisObj = new[] { Obj(pause + "Anchor-pauseBd/Panel - Pause"), Obj(ifo + "Ifo1/CrystalEndScore"),
 			Obj(ifo + "Ifo1/KickBoxEndScore"), highscore.HighscoreObj, dialog.gameObject, Obj(ui + "UIFb") };
 
 		// The over board, the store, the coin shop and the rank board, each with a tagged controller.
@@ -310,9 +310,10 @@ public static class Scene
 		fb.mFbMEItem = FbItem(ui + "UIFb/Panel/ME");
 		fb.mShowMoreItem = Label(ui + "UIFb/Panel/Grid/ShowMore", "Show more").gameObject;
 		fb.mInvis = Objs(ui + "UIFb/Panel/Shadow{0}", 2);
-		fb.submitObj = Obj(ui + "UIFb/Submit");
-		Label(ui + "UIFb/Submit/loading/UILabel-desc", "Loading");
-		Label(ui + "UIFb/Submit/sharefail/UILabel-desc", "Share failed");
+		// The submit overlay shows while the list is hidden, so it is not under UIFb (whose showing would turn it on).
+		fb.submitObj = Obj(ui + "Submit");
+		Label(ui + "Submit/loading/UILabel-desc", "Loading");
+		Label(ui + "Submit/sharefail/UILabel-desc", "Share failed");
 
 		// The game loop's driver, then the platform controller that adds the input handler and the proc controller.
 		GamePlayCtl play = Add<GamePlayCtl>("ComScriptTarget");

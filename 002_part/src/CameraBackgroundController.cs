@@ -1,6 +1,6 @@
 using UnityEngine;
 
-// Stands in for the missing camera background: Reset puts the background back where the scene placed it.
+// The camera background: Reset puts the background back where the scene placed it.
 public class CameraBackgroundController : MonoBehaviour
 {
 	static public CameraBackgroundController instance;

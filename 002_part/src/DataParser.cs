@@ -45,6 +45,9 @@ public class DataParser {
 			GetUpgradeVO(en.Key.ToString()).level = int.Parse(en.Value.ToString());
 		foreach(DictionaryEntry en in playerData.goodsMap)
 			GetGoodsVO(en.Key.ToString()).count = int.Parse(en.Value.ToString());
+		// The maps hold every id, a new player's too: PlayerDataMgr.GetBuyAbleCount walks them.
+		foreach(UpgradeVO vo in upgradeList) playerData.upgradeMap[vo.id] = vo.level;
+		foreach(GoodsVO vo in goodsList) playerData.goodsMap[vo.id] = vo.count;
 	}
 
 	public virtual PlayerData GenPlayerData(){

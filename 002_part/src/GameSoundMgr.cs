@@ -1,6 +1,6 @@
 using UnityEngine;
 
-// Stands in for the missing sound manager: one AudioSource per sound, blank placeholder clips.
+// The sound manager: one AudioSource per sound, blank placeholder clips.
 public class GameSoundMgr : MonoBehaviour
 {
 	static public GameSoundMgr instance;

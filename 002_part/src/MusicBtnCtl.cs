@@ -1,6 +1,6 @@
 using UnityEngine;
 
-// Stands in for the missing music switch button: shows the setting and toggles it on click.
+// The music switch button: shows the setting and toggles it on click.
 [System.Serializable]
 public class MusicBtnCtl : MonoBehaviour
 {

@@ -1,6 +1,6 @@
 using UnityEngine;
 
-// Stands in for the missing panel slider: slides localPosition along x or y between mStartPos and mEndPos.
+// The panel slider: slides localPosition along x or y between mStartPos and mEndPos.
 [System.Serializable]
 public class PanelMove : MonoBehaviour
 {

@@ -1,6 +1,6 @@
 using UnityEngine;
 
-// Stands in for the missing player: run distance, a simple jump, pause, death, revive and the run sound.
+// The player: run distance, a simple jump, pause, death, revive and the run sound.
 public class PlayerController : MonoBehaviour
 {
 	static public PlayerController instance;

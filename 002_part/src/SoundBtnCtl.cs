@@ -1,6 +1,6 @@
 using UnityEngine;
 
-// Stands in for the missing sound switch button: shows the setting and toggles it on click.
+// The sound switch button: shows the setting and toggles it on click.
 [System.Serializable]
 public class SoundBtnCtl : MonoBehaviour
 {

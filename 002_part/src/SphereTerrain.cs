@@ -1,6 +1,6 @@
 using UnityEngine;
 
-// Stands in for the missing rolling world: Reset puts the terrain back where the scene placed it.
+// The rolling world: Reset puts the terrain back where the scene placed it.
 public class SphereTerrain : MonoBehaviour
 {
 	static public SphereTerrain instance;

@@ -1,6 +1,6 @@
 using UnityEngine;
 
-// Stands in for the missing TweenColor variant whose ResetStart puts the widget back to the start colour.
+// The TweenColor variant whose ResetStart puts the widget back to the start colour.
 [System.Serializable]
 public class TweenColor1 : TweenColor
 {

@@ -1,6 +1,6 @@
 using UnityEngine;
 
-// Stands in for the missing game-over board: the multiplier the round started with, counting up by one
+// The game-over board: the multiplier the round started with, counting up by one
 // for each objective finished in the round.
 [System.Serializable]
 public class UIOverBoardCtl : MonoBehaviour

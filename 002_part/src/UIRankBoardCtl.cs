@@ -1,6 +1,6 @@
 using UnityEngine;
 
-// Stands in for the missing rank board: best score, longest run, most coins and the objectives, opened
+// The rank board: best score, longest run, most coins and the objectives, opened
 // from the cover or the over board.
 [System.Serializable]
 public class UIRankBoardCtl : MonoBehaviour

@@ -1,6 +1,6 @@
 using UnityEngine;
 
-// Stands in for the missing coin shop panel: the three pay packages, opened from the store.
+// The coin shop panel: the three pay packages, opened from the store.
 [System.Serializable]
 public class UIShopCtl : MonoBehaviour
 {

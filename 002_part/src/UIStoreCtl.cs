@@ -1,6 +1,6 @@
 using UnityEngine;
 
-// Stands in for the missing power-up store panel: upgrades and boost goods, opened from the cover or the over board.
+// The power-up store panel: upgrades and boost goods, opened from the cover or the over board.
 [System.Serializable]
 public class UIStoreCtl : MonoBehaviour
 {

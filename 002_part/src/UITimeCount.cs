@@ -1,6 +1,6 @@
 using UnityEngine;
 
-// Stands in for the missing start countdown: after a delay the digits 3-2-1 show until the run starts.
+// The start countdown: after a delay the digits 3-2-1 show until the run starts.
 [System.Serializable]
 public class UITimeCount : MonoBehaviour
 {

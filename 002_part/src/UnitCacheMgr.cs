@@ -1,6 +1,6 @@
 using UnityEngine;
 
-// Stands in for the missing world-unit cache: the units it handed out go back to the Spawner on Reset.
+// The world-unit cache: the units it handed out go back to the Spawner on Reset.
 public class UnitCacheMgr
 {
 	static private UnitCacheMgr instance;

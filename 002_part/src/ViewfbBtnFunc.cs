@@ -9,8 +9,8 @@ public class ViewfbBtnFunc : MonoBehaviour
 	{
 		GameProcsCtl.ViewScore();	
 
-        // Sets the cover view to the loading state after requesting the score view.
-        GameUICtl.mCoverView = UIView.CoverViewFbLoading;
+        // Sets the loading view of the board it was pressed on: the over board's, else the cover's.
+        GameUICtl.mCoverView = GameUICtl.mCoverView == UIView.OverViewIfo ? UIView.OverViewFbLoading : UIView.CoverViewFbLoading;
     }		
 
     #endregion

@@ -1,6 +1,6 @@
 using UnityEngine;
 
-// Stands in for the missing kick-box info: counts the barriers kicked in an invincible round, then shows
+// The kick-box info: counts the barriers kicked in an invincible round, then shows
 // their score and settles it, as CrystalAddShow does for big coins.
 [System.Serializable]
 public class kickBoxIfoShow : MonoBehaviour

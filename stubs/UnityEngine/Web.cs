@@ -1,4 +1,4 @@
-// Stands in for the Unity engine: WWW and WWWForm, a real HTTP POST through one shared HttpClient (honours http_proxy).
+// Stands in for the Unity engine: WWW and WWWForm, a real HTTP POST through HttpClient (honours http_proxy).
 using System.Collections.Generic;
 using System.Net.Http;
 using System.Threading.Tasks;
@@ -14,7 +14,6 @@ namespace UnityEngine
 
 	public class WWW
 	{
-		static readonly HttpClient sClient = new HttpClient { Timeout = System.TimeSpan.FromSeconds(10) };
 		readonly Task mTask;
 		public string url { get; private set; }
 		public string error { get; private set; }	// null on success
@@ -32,7 +31,8 @@ namespace UnityEngine
 		{
 			try
 			{
-				using (HttpResponseMessage res = await sClient.PostAsync(url, content))
+				using (HttpClient client = new HttpClient { Timeout = System.TimeSpan.FromSeconds(10) })
+				using (HttpResponseMessage res = await client.PostAsync(url, content))
 				{
 					text = await res.Content.ReadAsStringAsync();
 					if (!res.IsSuccessStatusCode) error = (int)res.StatusCode + " " + res.ReasonPhrase;
