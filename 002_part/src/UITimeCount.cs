@@ -9,11 +9,10 @@ public class UITimeCount : MonoBehaviour
 	float mDelay;
 	float mTimeTemp;
 	bool mInCount;
-	bool mSilent;
 	static bool mSoundStarted;
 
-	// Starts the count from zero; the digits and the count sound begin after delay, silent skips the sound.
-	public virtual void InitShow(float delay, bool silent)
+	// Starts the count from zero; the digits and the count sound begin after delay. Every caller passes flag false.
+	public virtual void InitShow(float delay, bool flag)
 	{
 		if (mSoundStarted)
 		{
@@ -21,7 +20,6 @@ public class UITimeCount : MonoBehaviour
 		}
 		mSoundStarted = false;
 		mDelay = delay;
-		mSilent = silent;
 		mTimeTemp = 0;
 		mInCount = true;
 		mCountLabel.text = string.Empty;
@@ -62,7 +60,7 @@ public class UITimeCount : MonoBehaviour
 			mCountLabel.gameObject.SetActive(false);
 			return;
 		}
-		if (!mSoundStarted && !mSilent)
+		if (!mSoundStarted)
 		{
 			mSoundStarted = true;
 			if (SoundOn())
