@@ -41,7 +41,8 @@ public class GameSoundMgr : MonoBehaviour
 		return source;
 	}
 
-	bool SoundOn()
+	// The sound switch, which every sound but the music follows.
+	public virtual bool SoundOn()
 	{
 		return PlayerDataMgr.Instance().GetSoundMusic().x > 0;
 	}

@@ -28,7 +28,7 @@ public class PlayerController : MonoBehaviour
 		PlayerStateMgr.Instance().UpdateFrame(span);
 
 		AudioSource run = GameSoundMgr.instance.runSound;
-		if(!run.isPlaying && PlayerDataMgr.Instance().GetSoundMusic().x > 0) run.Play();
+		if(!run.isPlaying && GameSoundMgr.instance.SoundOn()) run.Play();
 
 		if(!onGround)
 		{

@@ -63,7 +63,7 @@ public class UITimeCount : MonoBehaviour
 		if (!mSoundStarted)
 		{
 			mSoundStarted = true;
-			if (SoundOn())
+			if (GameSoundMgr.instance.SoundOn())
 			{
 				GameSoundMgr.instance.countDownSound.Play();
 			}
@@ -76,7 +76,7 @@ public class UITimeCount : MonoBehaviour
 
 	public static void PauseCountSound()
 	{
-		if (mSoundStarted && SoundOn())
+		if (mSoundStarted && GameSoundMgr.instance.SoundOn())
 		{
 			GameSoundMgr.instance.countDownSound.Pause();
 		}
@@ -84,14 +84,9 @@ public class UITimeCount : MonoBehaviour
 
 	public static void ResumeCountSound()
 	{
-		if (mSoundStarted && SoundOn())
+		if (mSoundStarted && GameSoundMgr.instance.SoundOn())
 		{
 			GameSoundMgr.instance.countDownSound.Play();
 		}
-	}
-
-	static bool SoundOn()
-	{
-		return PlayerDataMgr.Instance().GetSoundMusic().x > 0;
 	}
 }
