@@ -26,6 +26,12 @@ public static class Program
 					EngineHost.Frame();
 					break;
 				case "call":
+					// Purchases are the billing service's to report, and its stand-in never pays.
+					if (word[2] == "BuyCoin" || word[2] == "TestBuyCoin")
+					{
+						Console.WriteLine("refused: purchases are reported only by the billing service, which never pays here");
+						break;
+					}
 					if (!EngineHost.Call(word[1], word[2], word[3..])) Console.WriteLine("no object " + word[1]);
 					EngineHost.Frame();
 					break;
