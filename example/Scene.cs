@@ -20,11 +20,13 @@ public static class Scene
 		EngineHost.LoadScene(Make);
 	}
 
-	// The text stand-in for a renderer: the game state, the cover view and every active label.
+	// The text stand-in for a renderer: the game state, the cover view, the player's height above the ground (the
+	// player stands on it at y 0) and every active label.
 	public static string Screen()
 	{
 		StringBuilder sb = new StringBuilder();
 		sb.AppendLine("state: " + GameMgr.instance.gameState + ", view: " + GameUICtl.mCoverView);
+		sb.AppendLine("player height: " + PlayerController.instance.transform.position.y.ToString("0.0", System.Globalization.CultureInfo.InvariantCulture));
 		foreach (GameObject go in EngineHost.AllObjects)
 		{
 			UILabel label = go.GetComponent<UILabel>();
@@ -124,6 +126,7 @@ public static class Scene
 		uiCtl.UIGameIfo = Obj(ui + "UIGameIfo");
 		uiCtl.mBlackBg = Obj(ui + "BlackBg");
 		uiCtl.mTouchCollide = Obj(ui + "TouchCollide");
+		uiCtl.mTouchCollide.AddComponent<ClickjumpBtnFunc>();
 		uiCtl.discountMet = Obj(ui + "Discount/Met");
 		uiCtl.discountCamera = Obj(ui + "Discount/Camera");
 		uiCtl.discountUI = Obj(ui + "Discount/UI");

@@ -6,6 +6,7 @@ public class FlowTests
 {
 	static GameState State { get { return Play.Game.gameState; } }
 	static float Dist { get { return PlayerController.instance.runDist; } }
+	static float Height { get { return PlayerController.instance.transform.position.y; } }
 	static bool Shown(string name) { return EngineHost.FindAny(name).activeInHierarchy; }
 
 	// Runs until the player has gone that far, then one frame so GameMgr sees it.
@@ -218,6 +219,23 @@ public class FlowTests
 		Play.Key(KeyCode.Escape);
 		Assert.Equal(GameState.Cover, State);
 		Assert.True(Play.UI.UICover.activeInHierarchy);
+	}
+
+	// The touch area jumps during a run: once, not again in the air, and back on the ground within a second.
+	[Fact]
+	public void TouchJumpsOnlyFromTheGroundDuringARun()
+	{
+		Play.Start();
+		Play.Call("TouchCollide", "OnJumpClick");
+		Play.Wait(0.3f);
+		Assert.Equal(0, Height);
+		Play.Run();
+		Play.Call("TouchCollide", "OnJumpClick");
+		Play.Wait(0.3f);
+		Assert.True(Height > 1);
+		Play.Call("TouchCollide", "OnJumpClick");
+		Play.Wait(0.4f);
+		Assert.Equal(0, Height);
 	}
 
 	[Fact]
