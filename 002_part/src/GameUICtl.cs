@@ -454,7 +454,10 @@ public class GameUICtl : MonoBehaviour
 		// Counts finished round objectives after the board is reset and shown, so Init sees the
 		// board in its fresh state.
 		ctl.CheckGameOverAchivs();
-		GameConnectEclipseCtl.ShowInterstitial();
+		if (ifShowInterstitital)
+		{
+			GameConnectEclipseCtl.ShowInterstitial();
+		}
 	}
 	
 	private void CheckGameOverAchivs()

@@ -253,6 +253,7 @@ public class PlayerDataMgr {
 	public virtual void UseGoods(string id){
 		GoodsVO goodsVO = dataParser.GetGoodsVO(id);
 		if(goodsVO.count>0)goodsVO.count--;
+		Save();
 	}
 	/// <summary>
 	/// Uses the highest tier at or below the coin-value level whose distance is reached. Example:

@@ -124,7 +124,7 @@ public class UIFacebookCtl : MonoBehaviour
 		// the next call.
 		maxShowItemNum = curShowItemNum + 25;
 		// Hides "show more" once every entry fits.
-		if (maxShowItemNum > leaderBoardData.Count)
+		if (maxShowItemNum >= leaderBoardData.Count)
 		{
 			maxShowItemNum = leaderBoardData.Count;
 			mShowMoreItem.SetActiveRecursively(false);
@@ -157,6 +157,7 @@ public class UIFacebookCtl : MonoBehaviour
 					obj.transform.localPosition = mFbItemTemp.transform.localPosition;
 					mFbUIItems[i] = obj;
 				}
+				mFbUIItems[i].SetActiveRecursively(true);
 				self.UpdateOneItem(leaderBoardData[i], i);
 			}
 			else
@@ -268,6 +269,7 @@ public class UIFacebookCtl : MonoBehaviour
 	public virtual void CancelSubmit()
 	{
 		cancelSubmit++;
+		isInSubmitLoading = false;
 		submitObj.SetActiveRecursively(false);
 		if (GameUICtl.mCoverView == UIView.CoverViewFbLoading)
 		{
@@ -383,6 +385,7 @@ public class UIFacebookCtl : MonoBehaviour
 			return;
 		}
 		cancelSubmit = 2;
+		isInSubmitLoading = false;
 		submitObj.SetActiveRecursively(false);
 		if (GameUICtl.mCoverView == UIView.CoverViewFbLoading)
 		{

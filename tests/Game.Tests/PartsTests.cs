@@ -60,6 +60,13 @@ public class PartsTests
 		Assert.Equal(UIView.CoverViewRank, GameUICtl.mCoverView);
 		Assert.Equal(600, EngineHost.FindAny("UIFb").transform.Find("Panel").localPosition.x);
 		Assert.Equal(0, EngineHost.FindAny("UIRank").transform.Find("Panel").localPosition.x);
+		// Shown again: rows hidden by the first page come back with "show more".
+		OpenFbFromRank();
+		Play.Call("FbCtl", "SubmitStartLoading");
+		Play.Call("FbCtl", "UpdateScoreList", Board(30) + "#u7");
+		Play.Wait(1);
+		Play.Call("FbCtl", "AddFbItems");
+		Assert.True(Shown("ItemFB000000030"));
 	}
 
 	[Fact]
