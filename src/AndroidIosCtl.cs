@@ -114,8 +114,8 @@ public class AndroidIosCtl : MonoBehaviour {
 		// Starts left of the centre by half the width plus a margin: Android at 720 wide gives
 		// -560.
 		var ios = -270-Screen.width/2f;
-		var andriod = -200-Screen.width/2f;
-		return (mPlatformType == PlatformType.Android)? andriod:ios;
+		var android = -200-Screen.width/2f;
+		return (mPlatformType == PlatformType.Android)? android:ios;
 	}
 	
 	public static void InitGCAchivs() {

@@ -120,7 +120,7 @@ public class CrystalAddShow : MonoBehaviour {
 	
 	
 	//更新水晶数值
-	public virtual void UpdateCrystallNum(int num){
+	public virtual void UpdateCrystalNum(int num){
 		mCrystalObj.GetComponent<UILabel>().text = "" +num;
 		scaleBigger = true;
 		// Gains arriving during a pulse raise the peak by 0.04 each, capped at 1.3.

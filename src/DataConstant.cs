@@ -12,7 +12,7 @@ public class DataConstant {
 	public const int OBJECTIVE_TYPE_COIN_WO_MAGNET = 108;
 	public const int OBJECTIVE_TYPE_DESTROY_BARRIER = 109;
 	public const int OBJECTIVE_TYPE_THROUGH_BARRIER = 110;
-	public const int OBJECTIVE_TYPE_USE_SPRITN = 111;
+	public const int OBJECTIVE_TYPE_USE_SPRINT = 111;
 
 	public const string UPGRADE_MEGA_COIN = "upgrade_mega_coin";
 	public const string UPGRADE_MAGNET = "upgrade_magnet";

@@ -46,14 +46,14 @@ public class GameConnectEclipseCtl : MonoBehaviour {
 		return 0;
 	}
 	
-	public static void SwitchMusic(bool enbale) {
+	public static void SwitchMusic(bool enable) {
 		if (Application.platform != RuntimePlatform.Android) return;
-		GetAndroidClass().CallStatic("switchMusic",enbale);
+		GetAndroidClass().CallStatic("switchMusic",enable);
 	}
 	
-	public static void SwitchSound(bool enbale) {
+	public static void SwitchSound(bool enable) {
 		if (Application.platform != RuntimePlatform.Android) return;
-		GetAndroidClass().CallStatic("switchSound",enbale);
+		GetAndroidClass().CallStatic("switchSound",enable);
 	}
 	
 	public static void ShowAdBanner() {

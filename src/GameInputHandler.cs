@@ -63,24 +63,24 @@ public class GameInputHandler : MonoBehaviour {
 	}
 	
 	private void HandleBackKeyPressedOnCover() {
-		UIView mCoverView=GameUICtl.mCoverView;
+		UIView coverView=GameUICtl.mCoverView;
 		// On the main cover view the back key quits the app; on any panel it closes that panel.
-		if(mCoverView == UIView.CoverViewCover) {
+		if(coverView == UIView.CoverViewCover) {
 			OnGameQuit();
 		}
-		else if(mCoverView == UIView.CoverViewStore) {
+		else if(coverView == UIView.CoverViewStore) {
 			mStoreUICtl.PanelStoreEndShow();
 		}
-		else if(mCoverView == UIView.CoverViewRank) {
+		else if(coverView == UIView.CoverViewRank) {
 			mRankUICtl.PanelRankEndShow();
 		}
-		else if(mCoverView == UIView.CoverViewReqCoin) {
+		else if(coverView == UIView.CoverViewReqCoin) {
 			mShop.PanelShopEndShow();
 		}
-		else if(mCoverView == UIView.CoverViewFb) {
+		else if(coverView == UIView.CoverViewFb) {
 			mFbCtl.PanelFacobookEndShow();
 		}
-		else if(mCoverView == UIView.CoverViewFbLoading) {
+		else if(coverView == UIView.CoverViewFbLoading) {
 			mFbCtl.CancelShare();
 		}
 	}
@@ -91,26 +91,26 @@ public class GameInputHandler : MonoBehaviour {
 	
 	private void HandleBackKeyPressedOnOver() {
 		
-		UIView mCoverView=GameUICtl.mCoverView;
-		if(mCoverView == UIView.OverViewIfo) {
+		UIView coverView=GameUICtl.mCoverView;
+		if(coverView == UIView.OverViewIfo) {
 			// Back goes to the main menu only while the over board is showing.
 			if(mOverBoard.isOverBoardInShow()) {
 				mGameUICtl.GotoMainMenu();
 			}
 		}
-		else if(mCoverView == UIView.OverViewStore) {
+		else if(coverView == UIView.OverViewStore) {
 			mStoreUICtl.PanelStoreEndShow();
 		}
-		else if(mCoverView == UIView.OverViewRank) {
+		else if(coverView == UIView.OverViewRank) {
 			mRankUICtl.PanelRankEndShow();
 		}
-		else if(mCoverView == UIView.OverViewFbLoading) {
+		else if(coverView == UIView.OverViewFbLoading) {
 			mFbCtl.CancelShare();
 		}
-		else if(mCoverView == UIView.OverViewFb) {
+		else if(coverView == UIView.OverViewFb) {
 			mFbCtl.PanelFacobookEndShow();
 		}
-		else if(mCoverView == UIView.OverViewReqCoin) {
+		else if(coverView == UIView.OverViewReqCoin) {
 			mShop.PanelShopEndShow();
 		}
 	}

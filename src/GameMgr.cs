@@ -12,7 +12,7 @@ public float testPlayerSpeed = -1;
 
 public bool openPhyLog;
 public bool openFps;
-public bool oepnDebugGUI;
+public bool openDebugGUI;
 public bool openMoney;
 public bool openSpaceJump;
 public bool openObjective = false;
@@ -62,7 +62,7 @@ void Awake()
 	
 	gameOverTexture = Resources.Load("gameover") as Texture;
 	openPhyLog = false;
-	oepnDebugGUI = false;
+	openDebugGUI = false;
 	isTest = false;
 	openFps = false;
 	openMoney = false;
@@ -99,7 +99,7 @@ void Update()
 }
 void OnGUI()
 {
-	if(!instance.oepnDebugGUI) return;
+	if(!instance.openDebugGUI) return;
 	GUI.Label(new Rect(200,60,100,20),"time: "+Mathf.Ceil(Time.time - lastStartTime));
 	GUI.Label(new Rect(200,80,100,20),"passcount: "+passBarrierCount);
 }
@@ -305,17 +305,17 @@ public void FlushPlayerData()
 
 public UnityScript.Lang.Array GetRoundObjectiveList()
 {
-	ObjectiveUtil.FillGroundInfo(roundInfo);
+	ObjectiveUtil.FillRoundInfo(roundInfo);
 	return roundInfo.objectiveList;
 }
 
 public int GetNewObjectiveCount()
 {
 	// Counts new items among unfinished objectives.
-	UnityScript.Lang.Array finishedList = PlayerDataMgr.Instance().GetUnfinishedObjectives(PlayerDataMgr.MAX_OBJECTIVE_COUNT);
+	UnityScript.Lang.Array unfinishedList = PlayerDataMgr.Instance().GetUnfinishedObjectives(PlayerDataMgr.MAX_OBJECTIVE_COUNT);
 	int newCount = 0;
 	
-	foreach(ObjectiveVO vo in finishedList)
+	foreach(ObjectiveVO vo in unfinishedList)
 	{
 		if(vo.isNew)
 		{

@@ -433,7 +433,7 @@ public class GameUICtl : MonoBehaviour
 		}
 	}
 	
-	public virtual void GameOver(bool ifShowInterstitital)
+	public virtual void GameOver(bool ifShowInterstitial)
 	{
 		GameUICtl ctl;
 		string scoreText;
@@ -454,7 +454,7 @@ public class GameUICtl : MonoBehaviour
 		// Counts finished round objectives after the board is reset and shown, so Init sees the
 		// board in its fresh state.
 		ctl.CheckGameOverAchivs();
-		if (ifShowInterstitital)
+		if (ifShowInterstitial)
 		{
 			GameConnectEclipseCtl.ShowInterstitial();
 		}
@@ -875,7 +875,7 @@ public class GameUICtl : MonoBehaviour
 	/// True while less than timeGap minus 0.05 s has passed since the run started. For example,
 	/// timeGap 2 gives true until 1.95 s after ResetStartTime.
 	/// </summary>
-	public static bool CheckIfGameRestartEndFuntion(float timeGap)
+	public static bool CheckIfGameRestartEndFunction(float timeGap)
 	{
 		return !(Time.timeSinceLevelLoad - StartGameTime >= timeGap - 0.05f);
 	}
@@ -918,7 +918,7 @@ public class GameUICtl : MonoBehaviour
 	
 	public virtual void UpdateCrystalNum(int num)
 	{
-		mCrystalAddShow.UpdateCrystallNum(num);
+		mCrystalAddShow.UpdateCrystalNum(num);
 	}
 	
 	public virtual void UpdateKickBoxNum(int num)

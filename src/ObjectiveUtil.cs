@@ -21,7 +21,7 @@ public class ObjectiveUtil{
 	/// Copies the round's live counters into each unfinished objective's curValue for display;
 	/// finished ones keep their last value.
 	/// </summary>
-	public static void FillGroundInfo( GameRoundInfo gameRoundInfo){
+	public static void FillRoundInfo( GameRoundInfo gameRoundInfo){
 		foreach(ObjectiveVO objectiveVO in gameRoundInfo.objectiveList)
 		{
 			if(objectiveVO.isFinished)continue;
@@ -62,7 +62,7 @@ public class ObjectiveUtil{
 			}else if(type == DataConstant.OBJECTIVE_TYPE_THROUGH_BARRIER)
 			{
 				objectiveVO.curValue = gameRoundInfo.barrierThroughNum;
-			}else if(type == DataConstant.OBJECTIVE_TYPE_USE_SPRITN)
+			}else if(type == DataConstant.OBJECTIVE_TYPE_USE_SPRINT)
 			{
 				objectiveVO.curValue = gameRoundInfo.boostNum;
 			}else{
@@ -109,7 +109,7 @@ public class ObjectiveUtil{
 		}else if(type == DataConstant.OBJECTIVE_TYPE_THROUGH_BARRIER)
 		{
 			if(roundInfo.barrierThroughNum >= param) ret = true;
-		}else if(type == DataConstant.OBJECTIVE_TYPE_USE_SPRITN)
+		}else if(type == DataConstant.OBJECTIVE_TYPE_USE_SPRINT)
 		{
 			if(roundInfo.boostNum >= param) ret = true;
 		}else{

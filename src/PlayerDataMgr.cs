@@ -66,11 +66,11 @@ public class PlayerDataMgr {
 		var N = SimpleJSON.JSONNode.Parse(packageInfo);
 		// Reads exactly three entries, so the package list must hold at least three.
 		for(int i=0;i<3;i++){
-			PayVO modVO = new PayVO();
-			modVO.id = N[i]["id"];
-			modVO.price = N[i]["price"];
-			modVO.coin = N[i]["coin"];
-			dataParser.payList.Add(modVO);
+			PayVO payVO = new PayVO();
+			payVO.id = N[i]["id"];
+			payVO.price = N[i]["price"];
+			payVO.coin = N[i]["coin"];
+			dataParser.payList.Add(payVO);
 		}
 	}
 
@@ -202,21 +202,21 @@ public class PlayerDataMgr {
 			objectiveVO.isNew = false;
 		}
 		playerData.newObjectiveIdList.Clear();
-		int newlyFinshed = 0;
+		int newlyFinished = 0;
 		int totalObjectiveCount = roundInfo.objectiveList.length;
 		foreach(ObjectiveVO objectiveVO in roundInfo.objectiveList)
 		{
-			if(objectiveVO.isFinished) newlyFinshed++;
+			if(objectiveVO.isFinished) newlyFinished++;
 		}
-		Array unfinshedObjectives = GetUnfinishedObjectives(MAX_OBJECTIVE_COUNT);
+		Array unfinishedObjectives = GetUnfinishedObjectives(MAX_OBJECTIVE_COUNT);
 		// Unfinished objectives still sit in list order, so the replacements are those past the
-		// ones kept. Example: 3 in the round, 1 finished: totalObjectiveCount - newlyFinshed + i =
+		// ones kept. Example: 3 in the round, 1 finished: totalObjectiveCount - newlyFinished + i =
 		// 3 and index 2 is marked, the third of the still-unfinished.
-		for(int i = 1 ; i <= newlyFinshed ; i ++)
+		for(int i = 1 ; i <= newlyFinished ; i ++)
 		{
-			if(unfinshedObjectives.length >= totalObjectiveCount - newlyFinshed + i)
+			if(unfinishedObjectives.length >= totalObjectiveCount - newlyFinished + i)
 			{
-				ObjectiveVO objectiveVO = (ObjectiveVO)unfinshedObjectives[totalObjectiveCount-newlyFinshed+i-1];
+				ObjectiveVO objectiveVO = (ObjectiveVO)unfinishedObjectives[totalObjectiveCount-newlyFinished+i-1];
 				objectiveVO.isNew = true;
 				playerData.newObjectiveIdList.Add(objectiveVO.id);
 			}

@@ -53,8 +53,8 @@ public class Rule {
 	public static Vector2 GetMultiCoinInfo(int level){
 		// Tier level begins at 2000*level distance with multiplier level+1; level 0 is 1x from 0.
 		int distance = 2000*level;
-		int coinMuti = (level+1);
-		return new Vector2(distance,coinMuti);
+		int coinMulti = (level+1);
+		return new Vector2(distance,coinMulti);
 	}
 	/// <summary>
 	/// Example: 4 barriers, multi 2, no boost gives 2*48 = 96; boosting keeps 20%.

@@ -137,7 +137,7 @@ public class Spawner{
 	/// Parks an object back in the pool; only objects made by Spawn are found, others are logged
 	/// and ignored.
 	/// </summary>
-	public virtual void DestroyWithActive(GameObject gameObject , bool avtive)
+	public virtual void DestroyWithActive(GameObject gameObject , bool active)
 	{
 		CacheItem target=null;
 		foreach(CacheItem item in cacheItemList)
@@ -157,7 +157,7 @@ public class Spawner{
 		}
 		
 		
-		target.gameObject.SetActiveRecursively(avtive);
+		target.gameObject.SetActiveRecursively(active);
 		// Needs a scene object named "SpawnerCache"; it is looked up once and kept.
 		if(spawnerCache==null) spawnerCache = GameObject.Find("SpawnerCache").transform;
 		target.gameObject.transform.parent = spawnerCache;

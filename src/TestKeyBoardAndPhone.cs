@@ -27,7 +27,7 @@ public class TestKeyBoardAndPhone : MonoBehaviour
 	void OnGUI()
 	{
 		// Reads GameMgr.instance, so a GameMgr must have run Awake before this draws.
-		if(!GameMgr.instance.oepnDebugGUI) return;
+		if(!GameMgr.instance.openDebugGUI) return;
 		
 		GUI.Label(new Rect(100,400,200,50),horV.ToString());
 	}

@@ -233,14 +233,14 @@ public class ModelTests
 		for (int i = 0; i < vals.Length; i++)
 			r.objectiveList.Add(vos[i] = new ObjectiveVO { id = "" + i, type = 101 + i, param = "" + (vals[i] + 1) });
 		Assert.Null(ObjectiveUtil.CheckObjective(r));
-		ObjectiveUtil.FillGroundInfo(r);
+		ObjectiveUtil.FillRoundInfo(r);
 		Assert.Equal(vals.Select((v, i) => i == 6 ? -1f : v), vos.Select(o => o.curValue));
 		foreach (ObjectiveVO o in vos) o.param = "" + (int.Parse(o.param) - 1);
 		foreach (int i in new[] { 0, 1, 2, 3, 4, 5, 7, 8, 9, 10 }) Assert.Same(vos[i], ObjectiveUtil.CheckObjective(r));
 		Assert.Null(ObjectiveUtil.CheckObjective(r));
 		r.distance = 2400;
 		r.boostNum = 0;
-		ObjectiveUtil.FillGroundInfo(r);
+		ObjectiveUtil.FillRoundInfo(r);
 		Assert.Equal(2000, vos[0].curValue);
 		Assert.Equal(3840, vos[6].curValue);
 		Assert.Same(vos[6], ObjectiveUtil.CheckObjective(r));

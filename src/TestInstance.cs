@@ -1,12 +1,12 @@
 using UnityEngine;
 
-public class TestInstnace{
-	static private TestInstnace instance;
+public class TestInstance{
+	static private TestInstance instance;
 	/// <summary>
 	/// Lazy singleton with no locking; first call creates the one shared instance.
 	/// </summary>
-	public static TestInstnace Instance(){
-		if(instance==null) instance= new TestInstnace();
+	public static TestInstance Instance(){
+		if(instance==null) instance= new TestInstance();
 		return instance;
 	}
 	
