@@ -11,15 +11,15 @@ public class AndroidIosCtl : MonoBehaviour {
 		//find common logic object for Android and ios
 		mComScriptTarget = GameObject.Find ("ComScriptTarget");
 		//create input handler
-		var inputHandler = (GameInputHandler)mComScriptTarget.AddComponent (typeof(GameInputHandler));
+		var inputHandler = mComScriptTarget.AddComponent<GameInputHandler>();
 		// Each AwakeInit runs right after AddComponent so references are set before input arrives.
 		inputHandler.AwakeInit ();
 		
 		//create proc controller
-		var procCtl = (GameProcsCtl)mComScriptTarget.AddComponent (typeof(GameProcsCtl));
+		var procCtl = mComScriptTarget.AddComponent<GameProcsCtl>();
 		procCtl.AwakeInit ();
 
-		var player = (GamePlayCtl)mComScriptTarget.GetComponent (typeof(GamePlayCtl));
+		var player = mComScriptTarget.GetComponent<GamePlayCtl>();
 		player.AwakeInit ();
 		
 		// Both editors use the Android layout; every other platform uses the iOS one.

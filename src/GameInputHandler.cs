@@ -18,13 +18,13 @@ public class GameInputHandler : MonoBehaviour {
 	/// Must run before any input method; each lookup throws if its tag has no object.
 	/// </summary>
 	public void AwakeInit() {
-		mGameUICtl = (GameUICtl)GameObject.FindGameObjectWithTag ("GameUICtl").GetComponent (typeof(GameUICtl));
-		mGamePlayCtl = (GamePlayCtl)this.gameObject.GetComponent (typeof(GamePlayCtl));
-		mStoreUICtl = (UIStoreCtl)GameObject.FindGameObjectWithTag ("UIStoreCtl").GetComponent (typeof(UIStoreCtl));
-		mRankUICtl = (UIRankBoardCtl)GameObject.FindGameObjectWithTag ("UIRankCtl").GetComponent(typeof(UIRankBoardCtl));
-		mOverBoard = (UIOverBoardCtl)GameObject.FindGameObjectWithTag ("UIOverBoardCtl").GetComponent(typeof(UIOverBoardCtl));
-		mShop = (UIShopCtl)GameObject.FindGameObjectWithTag ("UIShopCtl").GetComponent(typeof(UIShopCtl));
-		mFbCtl = (UIFacebookCtl)GameObject.FindGameObjectWithTag ("UIFbCtl").GetComponent(typeof(UIFacebookCtl));
+		mGameUICtl = GameObject.FindGameObjectWithTag ("GameUICtl").GetComponent<GameUICtl>();
+		mGamePlayCtl = this.gameObject.GetComponent<GamePlayCtl>();
+		mStoreUICtl = GameObject.FindGameObjectWithTag ("UIStoreCtl").GetComponent<UIStoreCtl>();
+		mRankUICtl = GameObject.FindGameObjectWithTag ("UIRankCtl").GetComponent<UIRankBoardCtl>();
+		mOverBoard = GameObject.FindGameObjectWithTag ("UIOverBoardCtl").GetComponent<UIOverBoardCtl>();
+		mShop = GameObject.FindGameObjectWithTag ("UIShopCtl").GetComponent<UIShopCtl>();
+		mFbCtl = GameObject.FindGameObjectWithTag ("UIFbCtl").GetComponent<UIFacebookCtl>();
 	}
 	
 	public void OnTouch() {

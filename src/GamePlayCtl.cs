@@ -18,7 +18,7 @@ public class GamePlayCtl : MonoBehaviour
 	public static float GAME_TOTAL_TIME;
 	public virtual void AwakeInit()
 	{
-		mGamePlayInputHandler = (GameInputHandler)GameObject.Find("ComScriptTarget").GetComponent(typeof(GameInputHandler));
+		mGamePlayInputHandler = GameObject.Find("ComScriptTarget").GetComponent<GameInputHandler>();
 	}
 
 	public virtual void Start()

@@ -8,7 +8,7 @@ public class GameProcsCtl : MonoBehaviour {
 	private GameUICtl mGameUICtl;
 	
 	public void AwakeInit() {
-		mGameUICtl = (GameUICtl)GameObject.FindGameObjectWithTag ("GameUICtl").GetComponent (typeof(GameUICtl));
+		mGameUICtl = GameObject.FindGameObjectWithTag ("GameUICtl").GetComponent<GameUICtl>();
 	}
 
 	public static void BuyCoinClick(int index, int itemType)

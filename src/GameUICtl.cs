@@ -135,14 +135,14 @@ public class GameUICtl : MonoBehaviour
 		bgScale = CoverBg.transform.localScale;
 		// Keeps the cover background at the screen's aspect ratio, 2 units wider. For example, a
 		// show height of 640 on a 1280×720 screen gives 640*1280/720 + 2 ≈ 1139.8.
-		bgScale.x = (float)AndroidIosCtl.GetShowScreenHeight() * Screen.width / (float)Screen.height + 2;
+		bgScale.x = AndroidIosCtl.GetShowScreenHeight() * Screen.width / Screen.height + 2;
 		CoverBg.transform.localScale = bgScale;
 		
 		// Each corner button is moved to the screen point returned for it, converted through the
 		// UI camera. Only x and y change; the button keeps its own z.
 		Vector3 pos = mUICamera.ScreenToWorldPoint(AndroidIosCtl.GetMusicBtnPos());
 		// Buttons shrink on screens narrower than the show width but never grow past scale 1.
-		float scale = Mathf.Min ((float)Screen.width / (float)AndroidIosCtl.GetShowScreenWidth(), 1f);
+		float scale = Mathf.Min (Screen.width / AndroidIosCtl.GetShowScreenWidth(), 1f);
 		
 		Vector3 btnPos = MainMusicbtn.position;
 		btnPos.x = pos.x;
@@ -250,7 +250,7 @@ public class GameUICtl : MonoBehaviour
 		if (!hasShowDisCount) InvokeRepeating("checkDiscountShow", 1f, 0.1f);
 		UpdateFreeGemState();
 		// The about button is shown only when IsCT reports true.
-		MainAboutbtn.gameObject.SetActiveRecursively((bool)GameConnectEclipseCtl.IsCT());
+		MainAboutbtn.gameObject.SetActiveRecursively(GameConnectEclipseCtl.IsCT());
 	}
 	
 	private void InitCoverSoundBtn()
@@ -590,7 +590,7 @@ public class GameUICtl : MonoBehaviour
 				{
 					desc = desc.Replace("{0}", objective.param);
 				}
-				((UILabel) UITaskWhenGameStartObjList[index].transform.FindChild("UILabel-desc").GetComponent(typeof(UILabel))).text = desc;
+				UITaskWhenGameStartObjList[index].transform.FindChild("UILabel-desc").GetComponent<UILabel>().text = desc;
 				if (!objective.isNew)
 				{
 					UITaskWhenGameStartObjList[index].transform.FindChild("UISprite-iconnew").active = false;
@@ -633,9 +633,9 @@ public class GameUICtl : MonoBehaviour
 						desc = desc.Replace("{0}", objective.param);
 					}
 					Transform item = UIPauseTaskShow[index].transform;
-					((UILabel) item.FindChild("UILabel-desc").GetComponent(typeof(UILabel))).text = desc;
-					((UISprite) item.FindChild("UISprite-symbol").GetComponent(typeof(UISprite))).spriteName = ((objective.isFinished) ? "achivs_symbol_comp" : "achivs_symbol_uncomp");
-					((UISprite) item.FindChild("UISprite-cup").GetComponent(typeof(UISprite))).spriteName = ((objective.isFinished) ? "achivs_cup_comp" : "achivs_cup_uncomp");
+					item.FindChild("UILabel-desc").GetComponent<UILabel>().text = desc;
+					item.FindChild("UISprite-symbol").GetComponent<UISprite>().spriteName = ((objective.isFinished) ? "achivs_symbol_comp" : "achivs_symbol_uncomp");
+					item.FindChild("UISprite-cup").GetComponent<UISprite>().spriteName = ((objective.isFinished) ? "achivs_cup_comp" : "achivs_cup_uncomp");
 					// Resets the cup size each time, since the same items are reused on every
 					// pause.
 					item.FindChild("UISprite-cup").transform.localScale = new Vector3(40, 38, 1);
@@ -643,7 +643,7 @@ public class GameUICtl : MonoBehaviour
 					// the text Failed.
 					if (objective.curValue == -1)
 					{
-						UILabel procsLabel = (UILabel) item.FindChild("UILabel-taskProcs").GetComponent(typeof(UILabel));
+						UILabel procsLabel = item.FindChild("UILabel-taskProcs").GetComponent<UILabel>();
 						procsLabel.text = "Failed";
 						Color procsColor = procsLabel.color;
 						procsColor.r = 0.988f;
@@ -657,7 +657,7 @@ public class GameUICtl : MonoBehaviour
 					}
 					else if (!objective.isFinished)
 					{
-						UILabel procsLabel = (UILabel) item.FindChild("UILabel-taskProcs").GetComponent(typeof(UILabel));
+						UILabel procsLabel = item.FindChild("UILabel-taskProcs").GetComponent<UILabel>();
 						// Unfinished tasks show progress as (current/target), with separators for
 						// type 103.
 						if (objective.type == 103)
@@ -695,7 +695,7 @@ public class GameUICtl : MonoBehaviour
 	
 	public virtual void AchivsComp(string desc)
 	{
-		TaskCompShowList.Add((object)desc);
+		TaskCompShowList.Add(desc);
 	}
 	
 	/// <summary>
@@ -731,7 +731,7 @@ public class GameUICtl : MonoBehaviour
 			IfInTaskCompShow = true;
 			string desc = (string)TaskCompShowList[0];
 			TaskCompShowList.RemoveAt(0);
-			((UILabel) PanelTaskCompShow.gameObject.transform.FindChild("ItemCWhenGameStart0/UILabel-desc").GetComponent(typeof(UILabel))).text = desc;
+			PanelTaskCompShow.gameObject.transform.FindChild("ItemCWhenGameStart0/UILabel-desc").GetComponent<UILabel>().text = desc;
 			PanelTaskCompShow.MoveForward(0f);
 			GameSoundMgr.instance.PlayTaskFinish();
 			yield return new WaitForSeconds(3f);

@@ -175,7 +175,7 @@ public class PlayerDataMgr {
 	}
 	public virtual bool BuyGoods(string id){
 		GoodsVO goodsVO = dataParser.GetGoodsVO(id);
-		int price = (int)PlayerDataMgr.Instance().GetGoodsById(id).price;
+		int price = PlayerDataMgr.Instance().GetGoodsById(id).price;
 		if(GetCoinCount()<price)return false;
 		playerData.coinCount-=price;
 		goodsVO.count++;

@@ -21,8 +21,8 @@ public class UIDialog : MonoBehaviour
 	public virtual void ShowDialog(string title, string desc, bool isFreeRevive, bool isPayRevive)
 	{
 		gameObject.SetActiveRecursively(true);
-		((UILabel)titleLabel.GetComponent(typeof(UILabel))).text = title;
-		((UILabel)descLabel.GetComponent(typeof(UILabel))).text = desc;
+		titleLabel.GetComponent<UILabel>().text = title;
+		descLabel.GetComponent<UILabel>().text = desc;
 		// The plain description shows only when neither revive option is offered.
 		descLabel.SetActiveRecursively(!isFreeRevive && !isPayRevive);
 		reviveFreeBtn.SetActiveRecursively(isFreeRevive);

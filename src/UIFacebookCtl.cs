@@ -168,13 +168,13 @@ public class UIFacebookCtl : MonoBehaviour
 				}
 			}
 		}
-		((UIGrid)mFbGrid.GetComponent(typeof(UIGrid))).Reposition();
+		mFbGrid.GetComponent<UIGrid>().Reposition();
 		curShowItemNum = maxShowItemNum;
 	}
 
 	void UpdateOneItem(JsonData data, int i)
 	{
-		UILabel scoreLabel = (UILabel)mFbUIItems[i].transform.FindChild("UILabel-score").GetComponent(typeof(UILabel));
+		UILabel scoreLabel = mFbUIItems[i].transform.FindChild("UILabel-score").GetComponent<UILabel>();
 		Color scoreColor = scoreLabel.color;
 		// The top three ranks get a different score colour from the rest.
 		if (i < 3)
@@ -190,9 +190,9 @@ public class UIFacebookCtl : MonoBehaviour
 			scoreColor.b = 1f;
 		}
 		scoreLabel.color = scoreColor;
-		((UILabel)mFbUIItems[i].transform.FindChild("UILabel-index").GetComponent(typeof(UILabel))).text = (i + 1) + ".";
-		((UILabel)mFbUIItems[i].transform.FindChild("UILabel-name").GetComponent(typeof(UILabel))).text = data["user"]["name"].ToString();
-		((UILabel)mFbUIItems[i].transform.FindChild("UILabel-score").GetComponent(typeof(UILabel))).text = data["score"].ToString();
+		mFbUIItems[i].transform.FindChild("UILabel-index").GetComponent<UILabel>().text = (i + 1) + ".";
+		mFbUIItems[i].transform.FindChild("UILabel-name").GetComponent<UILabel>().text = data["user"]["name"].ToString();
+		mFbUIItems[i].transform.FindChild("UILabel-score").GetComponent<UILabel>().text = data["score"].ToString();
 	}
 
 	/// <summary>
@@ -307,7 +307,7 @@ public class UIFacebookCtl : MonoBehaviour
 			// old text.
 			if (leaderBoardData[i]["user"]["id"].ToString().Equals(mess[1]))
 			{
-				UILabel scoreLabel = (UILabel)mFbMEItem.transform.FindChild("UILabel-score").GetComponent(typeof(UILabel));
+				UILabel scoreLabel = mFbMEItem.transform.FindChild("UILabel-score").GetComponent<UILabel>();
 				Color scoreColor = scoreLabel.color;
 				if (i < 3)
 				{
@@ -322,9 +322,9 @@ public class UIFacebookCtl : MonoBehaviour
 					scoreColor.b = 1f;
 				}
 				scoreLabel.color = scoreColor;
-				((UILabel)mFbMEItem.transform.FindChild("UILabel-index").GetComponent(typeof(UILabel))).text = (i + 1) + ".";
-				((UILabel)mFbMEItem.transform.FindChild("UILabel-name").GetComponent(typeof(UILabel))).text = "ME";
-				((UILabel)mFbMEItem.transform.FindChild("UILabel-score").GetComponent(typeof(UILabel))).text = leaderBoardData[i]["score"].ToString();
+				mFbMEItem.transform.FindChild("UILabel-index").GetComponent<UILabel>().text = (i + 1) + ".";
+				mFbMEItem.transform.FindChild("UILabel-name").GetComponent<UILabel>().text = "ME";
+				mFbMEItem.transform.FindChild("UILabel-score").GetComponent<UILabel>().text = leaderBoardData[i]["score"].ToString();
 				break;
 			}
 		}
@@ -372,7 +372,7 @@ public class UIFacebookCtl : MonoBehaviour
 			submitObj.SetActiveRecursively(false);
 			submitObj.active = true;
 			submitObj.transform.FindChild("sharefail").gameObject.SetActiveRecursively(true);
-			((UILabel)submitObj.transform.FindChild("sharefail/UILabel-desc").GetComponent(typeof(UILabel))).text = string.Empty + desc;
+			submitObj.transform.FindChild("sharefail/UILabel-desc").GetComponent<UILabel>().text = string.Empty + desc;
 			yield return new WaitForSeconds(0.8f);
 			submitObj.SetActiveRecursively(false);
 		}

@@ -19,9 +19,9 @@ public class UIHighscoreCtl : MonoBehaviour
 	{
 		// Puts the banner at the platform's off-screen start before sliding it to 0.
 		float initPos = AndroidIosCtl.GetHighScoreInitPos();
-		Vector3 panelPos = ((Component)PanelHighScore).gameObject.transform.localPosition;
+		Vector3 panelPos = PanelHighScore.gameObject.transform.localPosition;
 		panelPos.x = initPos;
-		((Component)PanelHighScore).gameObject.transform.localPosition = panelPos;
+		PanelHighScore.gameObject.transform.localPosition = panelPos;
 		PanelHighScore.mStartPos = AndroidIosCtl.GetHighScoreInitPos();
 		PanelHighScore.mEndPos = 0;
 		HighscoreObj.SetActiveRecursively(true);
@@ -60,9 +60,9 @@ public class UIHighscoreCtl : MonoBehaviour
 				if (!(HighScoreShowTimeTemp <= 1))
 				{
 					float initPos = AndroidIosCtl.GetHighScoreInitPos();
-					Vector3 panelPos = ((Component)PanelHighScore).gameObject.transform.localPosition;
+					Vector3 panelPos = PanelHighScore.gameObject.transform.localPosition;
 					panelPos.x = initPos;
-					((Component)PanelHighScore).gameObject.transform.localPosition = panelPos;
+					PanelHighScore.gameObject.transform.localPosition = panelPos;
 					HighscoreObj.SetActiveRecursively(false);
 					Reset();
 				}
