@@ -4,10 +4,8 @@ using UnityEngine;
 public class CommonFunctions
 {
         static	public ArrayList GetGameObjectALByTag(string tag) {
-			GameObject[] goArray = null;
-			goArray = GameObject.FindGameObjectsWithTag(tag);
 			// Copies the found objects into an ArrayList, empty when no object has the tag.
-			return new ArrayList(goArray);
+			return new ArrayList(GameObject.FindGameObjectsWithTag(tag));
 		}
 		
 		static public GameObject GetGameObjectByTag(string tag) {
@@ -27,10 +25,9 @@ public class CommonFunctions
 		    GameObject tMin = null;
 		    // Starting at infinity lets the first object win; an empty list returns null.
 		    float minDist = Mathf.Infinity;
-		    Vector3 currentPos = pos;
 		    foreach (GameObject go in obj)
 		    {
-		        var dist = Vector3.Distance(go.transform.position, currentPos);
+		        var dist = Vector3.Distance(go.transform.position, pos);
 		        if (dist < minDist)
 		        {
 		            tMin = go;

@@ -453,8 +453,7 @@ public float GetTimeQuotiety(){
 		responseTime = NEW_PLAYER_TIME;
 	}else{
 		// Falls linearly from 2 s, e.g. 61 passed barriers gives 1.3 s; reaches 0.6 s at 122.
-		float time = Mathf.Max(MIN_RESPONSE_TIME , 2 - 1.4f * passBarrierCount/122);
-		responseTime = time;
+		responseTime = Mathf.Max(MIN_RESPONSE_TIME , 2 - 1.4f * passBarrierCount/122);
 	}
 	
 	return responseTime;

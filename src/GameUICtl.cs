@@ -130,9 +130,6 @@ public class GameUICtl : MonoBehaviour
 		
 		Vector3 bgScale = CoverBg.transform.localScale;
 		bgScale.y = AndroidIosCtl.GetShowScreenHeight();
-		CoverBg.transform.localScale = bgScale;
-		
-		bgScale = CoverBg.transform.localScale;
 		// Keeps the cover background at the screen's aspect ratio, 2 units wider. For example, a
 		// show height of 640 on a 1280×720 screen gives 640*1280/720 + 2 ≈ 1139.8.
 		bgScale.x = AndroidIosCtl.GetShowScreenHeight() * Screen.width / Screen.height + 2;
@@ -146,8 +143,6 @@ public class GameUICtl : MonoBehaviour
 		
 		Vector3 btnPos = MainMusicbtn.position;
 		btnPos.x = pos.x;
-		MainMusicbtn.position = btnPos;
-		btnPos = MainMusicbtn.position;
 		btnPos.y = pos.y;
 		MainMusicbtn.position = btnPos;
 		MainMusicbtn.localScale = new Vector3(scale, scale, 1);
@@ -155,8 +150,6 @@ public class GameUICtl : MonoBehaviour
 		pos = mUICamera.ScreenToWorldPoint(AndroidIosCtl.GetSoundBtnPos());
 		btnPos = MainSoundbtn.position;
 		btnPos.x = pos.x;
-		MainSoundbtn.position = btnPos;
-		btnPos = MainSoundbtn.position;
 		btnPos.y = pos.y;
 		MainSoundbtn.position = btnPos;
 		MainSoundbtn.localScale = new Vector3(scale, scale, 1);
@@ -164,8 +157,6 @@ public class GameUICtl : MonoBehaviour
 		pos = mUICamera.ScreenToWorldPoint(AndroidIosCtl.GetAboutBtnPos());
 		btnPos = MainAboutbtn.position;
 		btnPos.x = pos.x;
-		MainAboutbtn.position = btnPos;
-		btnPos = MainAboutbtn.position;
 		btnPos.y = pos.y;
 		MainAboutbtn.position = btnPos;
 		MainAboutbtn.localScale = new Vector3(scale, scale, 1);
@@ -225,13 +216,11 @@ public class GameUICtl : MonoBehaviour
 	
 	public virtual void CoverUIInit()
 	{
-		GameUICtl ctl;
-		ctl = this;
 		// Forces a garbage collection each time the menu is entered, before the cover is built
 		// again.
 		GC.Collect();
 		mCoverView = UIView.CoverViewCover;
-		ctl.InitCoverSoundBtn();
+		InitCoverSoundBtn();
 		mIfInMainListShow = false;
 		PanelMainStartBtn.ResetStartPos();
 		PanelMainStoreBtn.ResetStartPos();
@@ -278,8 +267,6 @@ public class GameUICtl : MonoBehaviour
 	
 	public virtual void GameStart()
 	{
-		GameUICtl ctl;
-		ctl = this;
 		// A run can start only from the cover view. GameOver switches the view away, and
 		// CoverUIInit or closeDiscount switch it back.
 		if (mCoverView != UIView.CoverViewCover)
@@ -287,21 +274,19 @@ public class GameUICtl : MonoBehaviour
 			return;
 		}
 		mGameMng.GameStart();
-		ctl.GameStartUIInit();
+		GameStartUIInit();
 		UICover.SetActiveRecursively(false);
 		mOverBoardCtl.startGameInitMulti();
 	}
 	
 	public virtual void GamePause()
 	{
-		GameUICtl ctl;
-		ctl = this;
 		IsInGameResumeDelay = false;
 		UITimeCount.PauseCountSound();
-		ctl.ShowBlackBg();
+		ShowBlackBg();
 		mGameMng.Pause();
-		ctl.InitShowPauseBoard();
-		ctl.InitTaskShowOnPauseBoard();
+		InitShowPauseBoard();
+		InitTaskShowOnPauseBoard();
 		UIBgBtnPause.MoveForward(0f);
 		UIBgPause.MoveForward(0f);
 		GameConnectEclipseCtl.ShowInterstitial();
@@ -309,8 +294,6 @@ public class GameUICtl : MonoBehaviour
 	
 	public virtual void GamePauseImmediately()
 	{
-		GameUICtl ctl;
-		ctl = this;
 		IsInGameResumeDelay = false;
 		UITimeCount.PauseCountSound();
 		// Step 2 means the start task panel is on screen. Snap it back so it does not stay over
@@ -319,10 +302,10 @@ public class GameUICtl : MonoBehaviour
 		{
 			UITaskWhenGameStart.ResetStartPos();
 		}
-		ctl.ShowBlackBg();
+		ShowBlackBg();
 		mGameMng.Pause();
-		ctl.InitShowPauseBoard();
-		ctl.InitTaskShowOnPauseBoard();
+		InitShowPauseBoard();
+		InitTaskShowOnPauseBoard();
 		// Unlike GamePause, this snaps the pause panels into place with no slide and shows no
 		// interstitial.
 		UIBgBtnPause.ResetEndPos();
@@ -331,8 +314,6 @@ public class GameUICtl : MonoBehaviour
 	
 	public virtual void GameResumeStart()
 	{
-		GameUICtl ctl;
-		ctl = this;
 		// Set by CheckOnFocusTrueRestart when focus came back during a countdown. The countdown
 		// restarts from scratch instead of resuming its sound.
 		if (startBackFromOnFocus)
@@ -342,12 +323,12 @@ public class GameUICtl : MonoBehaviour
 		}
 		else
 		{
-			if (ctl.isInTimeCount())
+			if (isInTimeCount())
 			{
 				UITimeCount.ResumeCountSound();
 			}
 		}
-		ctl.EndShowBlackBg();
+		EndShowBlackBg();
 		UIBgPause.MoveBack(0f);
 		UIBgBtnPause.MoveBack(0.4f);
 		GameMgr.instance.ResumeStart(mUITimeCount.getResumeStartTime());
@@ -374,23 +355,21 @@ public class GameUICtl : MonoBehaviour
 	
 	public virtual void GameResume()
 	{
-		GameUICtl ctl;
-		ctl = this;
 		GameConnectEclipseCtl.HideInterstitial();
 		// There are three cases. During a countdown, resume at once through GameResumeStart. If a
 		// resume delay is already running, pressing again pauses. Otherwise hide the pause board
 		// and start the 1 s delay that UpdateFrame counts.
-		if (ctl.isInTimeCount())
+		if (isInTimeCount())
 		{
 			GameResumeStart();
 		}
-		else if (ctl.IfInGameResumeDelay())
+		else if (IfInGameResumeDelay())
 		{
 			GamePause();
 		}
 		else
 		{
-			ctl.EndShowBlackBg();
+			EndShowBlackBg();
 			UIBgPause.MoveBack(0f);
 			UIBgBtnPause.MoveBack(0.4f);
 			IsInGameResumeDelay = true;
@@ -409,19 +388,15 @@ public class GameUICtl : MonoBehaviour
 	
 	public virtual void GameOverRestart()
 	{
-		GameUICtl ctl;
-		ctl = this;
 		mGameMng.Restart();
-		ctl.GameStartUIInit();
+		GameStartUIInit();
 		mOverBoardCtl.startGameInitMulti();
 	}
 	
 	public virtual void GamePauseRestart()
 	{
-		GameUICtl ctl;
-		ctl = this;
 		mGameMng.Restart();
-		ctl.GameStartUIInit();
+		GameStartUIInit();
 		mOverBoardCtl.startGameInitMulti();
 	}
 	
@@ -435,15 +410,11 @@ public class GameUICtl : MonoBehaviour
 	
 	public virtual void GameOver(bool ifShowInterstitial)
 	{
-		GameUICtl ctl;
-		string scoreText;
-		ctl = this;
-		ctl.ShowBlackBg();
+		ShowBlackBg();
 		// Leaving the cover view here keeps GameStart from doing anything until the menu is
 		// re-initialised.
 		mCoverView = UIView.OverViewIfo;
-		scoreText = UIScoreNum.text;
-		UIRScoreNum.text = scoreText;
+		UIRScoreNum.text = UIScoreNum.text;
 		UIRCrystalNum.text = mCrystalAddShow.GetCrystalNum();
 		mCrystalAddShow.ResetShowEndScore();
 		mKickBoxIfoShow.ResetShowEndScore();
@@ -453,7 +424,7 @@ public class GameUICtl : MonoBehaviour
 		mOverBoardCtl.ShowBoard(0f);
 		// Counts finished round objectives after the board is reset and shown, so Init sees the
 		// board in its fresh state.
-		ctl.CheckGameOverAchivs();
+		CheckGameOverAchivs();
 		if (ifShowInterstitial)
 		{
 			GameConnectEclipseCtl.ShowInterstitial();
@@ -483,8 +454,6 @@ public class GameUICtl : MonoBehaviour
 	
 	private void GameStartUIInit()
 	{
-		GameUICtl ctl;
-		ctl = this;
 		startBackFromOnFocus = false;
 		IsInGameResumeDelay = false;
 		// The multiplier is the count of finished objectives plus one, so 4 finished gives ×5. It
@@ -492,14 +461,14 @@ public class GameUICtl : MonoBehaviour
 		gameMulti = PlayerDataMgr.Instance().GetFinishedObjectiveCount() + 1;
 		ResetStartTime();
 		UIGameTools.SetActiveRecursively(false);
-		ctl.EndShowBlackBg();
+		EndShowBlackBg();
 		mTouchCollide.SetActiveRecursively(true);
 		mHelpCtl.SetActive(false);
 		UIPause.SetActiveRecursively(true);
-		ctl.InitPauseSoundBtn();
+		InitPauseSoundBtn();
 		UIOver.SetActiveRecursively(false);
 		UIGameIfo.SetActiveRecursively(true);
-		ctl.InitTaskShowWhenGameStart();
+		InitTaskShowWhenGameStart();
 		UITaskWhenGameStart.ResetStartPos();
 		mCrystalAddShow.StartGameInit();
 		mOverBoardCtl.Reset();
@@ -647,11 +616,7 @@ public class GameUICtl : MonoBehaviour
 						procsLabel.text = "Failed";
 						Color procsColor = procsLabel.color;
 						procsColor.r = 0.988f;
-						procsLabel.color = procsColor;
-						procsColor = procsLabel.color;
 						procsColor.g = 0.168f;
-						procsLabel.color = procsColor;
-						procsColor = procsLabel.color;
 						procsColor.b = 0.168f;
 						procsLabel.color = procsColor;
 					}
@@ -670,11 +635,7 @@ public class GameUICtl : MonoBehaviour
 						}
 						Color procsColor = procsLabel.color;
 						procsColor.r = 0.988f;
-						procsLabel.color = procsColor;
-						procsColor = procsLabel.color;
 						procsColor.g = 0.168f;
-						procsLabel.color = procsColor;
-						procsColor = procsLabel.color;
 						procsColor.b = 0.168f;
 						procsLabel.color = procsColor;
 					}

@@ -37,9 +37,8 @@ public class UIFacebookCtl : MonoBehaviour
 
 	public virtual void ShowFacebook(float delay)
 	{
-		UIFacebookCtl self = this;
 		SetActive(true);
-		self.InitInvisFacebookBtnShadow();
+		InitInvisFacebookBtnShadow();
 		PanelFacobook.MoveForward(delay);
 	}
 
@@ -118,7 +117,6 @@ public class UIFacebookCtl : MonoBehaviour
 
 	public virtual void AddFbItems()
 	{
-		UIFacebookCtl self = this;
 		int maxShowItemNum;
 		// Adds up to 25 rows per call; for example 40 entries show 25, then the remaining 15 on
 		// the next call.
@@ -151,14 +149,14 @@ public class UIFacebookCtl : MonoBehaviour
 				{
 					obj = (GameObject)Instantiate(mFbItemTemp);
 					// Zero-padded names keep rows in rank order if the grid sorts them by name.
-					obj.name = "ItemFB" + self.FixName(i + 1);
+					obj.name = "ItemFB" + FixName(i + 1);
 					obj.transform.parent = mFbGrid.transform;
 					obj.transform.localScale = mFbItemTemp.transform.localScale;
 					obj.transform.localPosition = mFbItemTemp.transform.localPosition;
 					mFbUIItems[i] = obj;
 				}
 				mFbUIItems[i].SetActiveRecursively(true);
-				self.UpdateOneItem(leaderBoardData[i], i);
+				UpdateOneItem(leaderBoardData[i], i);
 			}
 			else
 			{
@@ -286,7 +284,6 @@ public class UIFacebookCtl : MonoBehaviour
 
 	public virtual void UpdateScoreList(string str)
 	{
-		UIFacebookCtl self = this;
 		int i;
 		// Results that arrive once loading is no longer in progress are dropped.
 		if (!isInSubmitLoading)
@@ -296,10 +293,8 @@ public class UIFacebookCtl : MonoBehaviour
 		isInSubmitLoading = false;
 		string[] mess;
 		// Expects "json#userId"; with no '#', reading mess[1] throws.
-		mess = str.Split(new[] { "#"[0] });
-		JsonData data_json;
-		data_json = JsonMapper.ToObject(mess[0]);
-		leaderBoardData = data_json["data"];
+		mess = str.Split('#');
+		leaderBoardData = JsonMapper.ToObject(mess[0])["data"];
 		cancelSubmit++;
 		for (i = 0; i < leaderBoardData.Count; i++)
 		{
@@ -330,7 +325,7 @@ public class UIFacebookCtl : MonoBehaviour
 		}
 		submitObj.SetActiveRecursively(false);
 		PanelFacobookShow();
-		self.InitFbArray();
+		InitFbArray();
 	}
 
 	public virtual void ShowLoading()
