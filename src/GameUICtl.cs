@@ -549,9 +549,9 @@ public class GameUICtl : MonoBehaviour
 			{
 				objective = (ObjectiveVO)objectives[index];
 				desc = objective.desc;
-				// Objectives of type 103 have their numeric parameter formatted with thousand
-				// separators. Other types insert the parameter as it is.
-				if (objective.type == 103)
+				// Score objectives have their numeric parameter formatted with thousand separators.
+				// Other types insert the parameter as it is.
+				if (objective.type == DataConstant.OBJECTIVE_TYPE_SCORE)
 				{
 					desc = desc.Replace("{0}", ThousandFormat.GetFormatNum(int.Parse(objective.param)));
 				}
@@ -593,7 +593,7 @@ public class GameUICtl : MonoBehaviour
 				{
 					objective = (ObjectiveVO)objectives[index];
 					desc = objective.desc;
-					if (objective.type == 103)
+					if (objective.type == DataConstant.OBJECTIVE_TYPE_SCORE)
 					{
 						desc = desc.Replace("{0}", ThousandFormat.GetFormatNum(int.Parse(objective.param)));
 					}
@@ -624,8 +624,8 @@ public class GameUICtl : MonoBehaviour
 					{
 						UILabel procsLabel = item.FindChild("UILabel-taskProcs").GetComponent<UILabel>();
 						// Unfinished tasks show progress as (current/target), with separators for
-						// type 103.
-						if (objective.type == 103)
+						// score objectives.
+						if (objective.type == DataConstant.OBJECTIVE_TYPE_SCORE)
 						{
 							procsLabel.text = "(" + ThousandFormat.GetFormatNum((int)objective.curValue) + "/" + ThousandFormat.GetFormatNum(int.Parse(objective.param)) + ")";
 						}

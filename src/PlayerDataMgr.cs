@@ -31,7 +31,7 @@ public class PlayerDataMgr {
 			playerData =  JsonMapper.ToObject<PlayerData>(str);
 		}else{
 			playerData = new PlayerData();
-			Array oblist = GetUnfinishedObjectives( 3 );
+			Array oblist = GetUnfinishedObjectives( MAX_OBJECTIVE_COUNT );
 			foreach(ObjectiveVO obVO in oblist){
 				playerData.newObjectiveIdList.Add(obVO.id);
 			}
